@@ -1,0 +1,168 @@
+using UnityEngine;
+using System.Collections;
+
+public class loadingScript : MonoBehaviour {
+	public UITexture per;
+	public UILabel perLabel;
+
+	/// <summary>
+	/// Entry i is shown at (i+1)*10 percent, so ten entries are needed.
+	/// </summary>
+	public Texture2D[] perText = new Texture2D[10];
+
+	AsyncOperation async;
+
+	private float dh = 0;
+
+	// Use this for initialization
+	void Start () {
+		dh = 0;
+
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			_admobAdsAndroid = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
+			if (_admobAdsAndroid != null)
+			{
+				_admobAdsAndroid.showBanner();
+				_admobAdsAndroid.hideBanner();
+			}
+		}
+
+		if (MenuPage.currentLevel == 1) {
+			async = Application.LoadLevelAsync (MS_Constant.Level1);
+		}
+
+		if (MenuPage.currentLevel == 2) {
+			async = Application.LoadLevelAsync (MS_Constant.Level2);
+		}
+
+		if (MenuPage.currentLevel == 3) {
+			async = Application.LoadLevelAsync (MS_Constant.Level3);
+		}
+
+		if (MenuPage.currentLevel == 4) {
+			async = Application.LoadLevelAsync (MS_Constant.Level4);
+		}
+
+		if (MenuPage.currentLevel == 5) {
+			async = Application.LoadLevelAsync (MS_Constant.Level5);
+		}
+
+		if (MenuPage.currentLevel == 6) {
+			async = Application.LoadLevelAsync (MS_Constant.Level6);
+		}
+
+		if (MenuPage.currentLevel == 7) {
+			async = Application.LoadLevelAsync (MS_Constant.Level7);
+		}
+
+		if (MenuPage.currentLevel == 8) {
+			async = Application.LoadLevelAsync (MS_Constant.Level8);
+		}
+
+		if (MenuPage.currentLevel == 9) {
+			async = Application.LoadLevelAsync (MS_Constant.Level9);
+		}
+
+		// Holds the loaded level back until run sets this true. currentLevel must be 1 to 9, or
+		// async stays null and this line throws.
+		async.allowSceneActivation = false;
+		// First tick after one second, then one per second, so 50% shows at about five seconds.
+		InvokeRepeating("LoadingText", 1, 1);
+
+	}
+
+	void LoadingText()
+    {
+		if (dh >= 0 && dh < 1)
+        {
+			perLabel.text = "10%";
+            per.mainTexture = perText[0];
+			dh = dh + 1;
+		}
+		else if (dh >= 1 && dh < 2)
+        {
+			perLabel.text = "20%";
+			per.mainTexture = perText[1];
+			dh = dh + 1;
+		}
+		else if (dh >= 2 && dh < 3)
+        {
+			perLabel.text = "30%";
+			per.mainTexture = perText[2];
+			dh = dh + 1;
+		}
+		else if (dh >= 3 && dh < 4)
+        {
+			perLabel.text = "40%";
+			per.mainTexture = perText[3];
+			dh = dh + 1;
+		}
+		else if (dh >= 4 && dh < 5)
+        {
+			perLabel.text = "50%";
+			per.mainTexture = perText[4];
+			dh = dh + 1;
+			// Stops the ticks, so the display stays at 50% from here on.
+			CancelInvoke();
+			StartCoroutine("timerCount2");
+		}
+		else if (dh >= 5 && dh < 6)
+        {
+			perLabel.text = "60%";
+			per.mainTexture = perText[5];
+			dh = dh + 1;
+		}
+		else if (dh >= 6 && dh < 7)
+        {
+			perLabel.text = "70%";
+			per.mainTexture = perText[6];
+			dh = dh + 1;
+		}
+		else if (dh >= 7 && dh < 8)
+        {
+			perLabel.text = "80%";
+			per.mainTexture = perText[7];
+			dh = dh + 1;
+		}
+		else if (dh >= 8 && dh < 9)
+        {
+			perLabel.text = "90%";
+			per.mainTexture = perText[8];
+			dh = dh + 1;
+		}
+		else if (dh >= 9 && dh < 10)
+        {
+			perLabel.text = "100%";
+			per.mainTexture = perText[9];
+			dh = dh + 1;
+		}
+    }
+
+	IEnumerator timerCount2()
+    {
+		// Only this path starts run, so the level is activated only on Android with the
+		// interstitial component found.
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			_admobAdsAndroidInterstitial = (AdmobVNTIS_Interstitial)GameObject.Find("AdmobVNTISInterstitialObject").GetComponent("AdmobVNTIS_Interstitial");
+			if (_admobAdsAndroidInterstitial != null)
+			{
+				_admobAdsAndroidInterstitial.showInterstitial();
+				yield return new WaitForSeconds(0.1f);
+				StartCoroutine("run");
+			}
+		}
+	}
+
+	IEnumerator run()
+    {
+		// Activation comes about 5.1 seconds after 50%, counting the 0.1 second wait above.
+		yield return new WaitForSeconds(5);
+		async.allowSceneActivation = true;
+	}
+
+	AdmobVNTIS_Interstitial _admobAdsAndroidInterstitial;
+	AdmobVNTIS _admobAdsAndroid;
+
+}
