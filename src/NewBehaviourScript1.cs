@@ -271,7 +271,8 @@ public class NewBehaviourScript1 : MonoBehaviour {
 	{
 		// Keeps the screen awake during play.
 		Screen.sleepTimeout=-1;
-		if(PlayerPrefs.GetInt("music")==0){
+		// Once finish, crash or timeout has set oh, the music stays off.
+		if(PlayerPrefs.GetInt("music")==0 || oh==1){
 			musicBg.GetComponent<AudioSource>().enabled=false;
 		}
 		else{

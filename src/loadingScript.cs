@@ -141,8 +141,8 @@ public class loadingScript : MonoBehaviour {
 
 	IEnumerator timerCount2()
     {
-		// Only this path starts run, so the level is activated only on Android with the
-		// interstitial component found.
+		// The interstitial shows only on Android with its component found; the level is activated on
+		// every platform.
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			_admobAdsAndroidInterstitial = (AdmobVNTIS_Interstitial)GameObject.Find("AdmobVNTISInterstitialObject").GetComponent("AdmobVNTIS_Interstitial");
@@ -150,14 +150,14 @@ public class loadingScript : MonoBehaviour {
 			{
 				_admobAdsAndroidInterstitial.showInterstitial();
 				yield return new WaitForSeconds(0.1f);
-				StartCoroutine("run");
 			}
 		}
+		StartCoroutine("run");
 	}
 
 	IEnumerator run()
     {
-		// Activation comes about 5.1 seconds after 50%, counting the 0.1 second wait above.
+		// Activation comes about 5.1 seconds after 50% on Android, counting the 0.1 second wait above.
 		yield return new WaitForSeconds(5);
 		async.allowSceneActivation = true;
 	}

@@ -239,6 +239,10 @@ public class JobTests
 		Assert.Contains("AdmobVNTIS_Interstitial: interstitial shown", log.ToString());
 		Play("wait 0.2");
 		Assert.Equal("Level4", Application.loadedLevelName);
+		Begin(5);
+		Application.platform = RuntimePlatform.LinuxPlayer;
+		Play("wait 10.2");
+		Assert.Equal("Level5", Application.loadedLevelName);
 	}
 
 	[Fact]
