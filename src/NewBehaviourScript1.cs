@@ -8,9 +8,9 @@ using System.Collections;
 public class NewBehaviourScript1 : MonoBehaviour {
 
 	/// <summary>
-	/// times keeps the starting 50 for scoring; baseTime becomes the live countdown.
+	/// startTime keeps the starting 50 for scoring; timeLeft becomes the live countdown.
 	/// </summary>
-	float times,baseTime=50.0f;
+	float startTime,timeLeft=50.0f;
 	
 	bool Crash;
 	bool TimeOver;
@@ -29,7 +29,6 @@ public class NewBehaviourScript1 : MonoBehaviour {
 	public static int Money;
 	public static int wepons;
 	public static int count;
-	int X;
 	public GameObject ReloadBtn;
 	public GameObject ReloadBtn_LevelFinish ;
 	public GameObject NextBtn;
@@ -45,13 +44,12 @@ public class NewBehaviourScript1 : MonoBehaviour {
 	public GameObject soundoffBtn;
 	public GameObject soundonBtn;
 	/// <summary>
-	/// oh works as a latch: once it is 1, the finish, crash and timeout handlers never run again in
-	/// this scene.
+	/// levelEnded works as a latch: once it is 1, the finish, crash and timeout handlers never run
+	/// again in this scene.
 	/// </summary>
-	int lelo,kjs,x1,oh=0;
+	int levelEnded=0;
 
-	AdmobMIRETRA x;
-	AdmobMIRETRA_Interstitial y;
+	AdmobMIRETRA _admobAdsAndroid;
 
 	// Use this for initialization
 	void Start ()
@@ -59,7 +57,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 		Money=0;
 		wepons=0;
 		destruction=0;
-		oh=0;
+		levelEnded=0;
 		// Clears input and state keys left in PlayerPrefs by the previous scene before anything
 		// reads them.
 		Reset ();
@@ -76,8 +74,8 @@ public class NewBehaviourScript1 : MonoBehaviour {
 		}
 		if(Application.platform == RuntimePlatform.Android)
 		{
-			x=(AdmobMIRETRA)GameObject.Find("AdmobMIRETRAObject").GetComponent("AdmobMIRETRA");
-			x.showBanner();
+			_admobAdsAndroid=(AdmobMIRETRA)GameObject.Find("AdmobMIRETRAObject").GetComponent("AdmobMIRETRA");
+			_admobAdsAndroid.showBanner();
 			
 		}
 		PlayerPrefs.SetString ("wepon", "bullets");
@@ -102,18 +100,18 @@ public class NewBehaviourScript1 : MonoBehaviour {
 		UIEventListener.Get (soundonBtn).onClick += OnButtonClk;
 
 		UIEventListener.Get (restes).onClick += OnButtonClk;
-		times = baseTime;
+		startTime = timeLeft;
 		// Countdown length grows with level, e.g. level 3 starts at 53 and the first tick shows
 		// 52.
-		baseTime=baseTime+MenuPage.currentLevel;
+		timeLeft=timeLeft+MenuPage.currentLevel;
 		level.text="Level "+MenuPage.currentLevel.ToString();
 		StartCoroutine("timerCount");
 		
 	}
 
-	void Restess()
+	void ResetCar()
 	{
-		Debug.Log ("Restess is called...... ");
+		Debug.Log ("ResetCar is called...... ");
 		car.transform.localPosition=new Vector3(lastPoint.transform.localPosition.x,lastPoint.transform.localPosition.y,lastPoint.transform.localPosition.z);
 	}
 
@@ -123,7 +121,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 		switch (obj.gameObject.name){
 
 		case "reset":
-			Restess();
+			ResetCar();
 			break;
 
 			case "BuletsBtnOff":
@@ -233,19 +231,17 @@ public class NewBehaviourScript1 : MonoBehaviour {
 			Debug.Log(splittedData.Length);
 		}
 	
-		float time=times;
+		// stars depends only on startTime (50) and timeLeft at this moment. With timeLeft 30,
+		// a=50 ≥ 30 gives "1"; with timeLeft 60, 100 ≥ 60 gives "2".
+		int a=Mathf.RoundToInt(startTime);
 		
-		// ry depends only on times (50) and baseTime at this moment. With baseTime 30, a=50 ≥ 30
-		// gives "1"; with baseTime 60, 100 ≥ 60 gives "2".
-		int a=Mathf.RoundToInt(time);
-		
-		string ry=string.Empty;
-		if(a>=baseTime)
-			ry="1";
-		else if(a*2>=baseTime && a<baseTime)
-			ry="2";
-		else if(a*3>=baseTime && a*2<baseTime)
-			ry="3";
+		string stars=string.Empty;
+		if(a>=timeLeft)
+			stars="1";
+		else if(a*2>=timeLeft && a<timeLeft)
+			stars="2";
+		else if(a*3>=timeLeft && a*2<timeLeft)
+			stars="3";
 		
 		string newData=string.Empty;
 		
@@ -254,7 +250,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 		for(int j=0; j<splittedData.Length; j++)
 		{
 			if(j==  MenuPage.currentLevel-1)
-				newData+=ry;
+				newData+=stars;
 			else
 				newData+=splittedData[j];
 			if(j<splittedData.Length-1)
@@ -271,24 +267,24 @@ public class NewBehaviourScript1 : MonoBehaviour {
 	{
 		// Keeps the screen awake during play.
 		Screen.sleepTimeout=-1;
-		// Once finish, crash or timeout has set oh, the music stays off.
-		if(PlayerPrefs.GetInt("music")==0 || oh==1){
+		// Once finish, crash or timeout has set levelEnded, the music stays off.
+		if(PlayerPrefs.GetInt("music")==0 || levelEnded==1){
 			musicBg.GetComponent<AudioSource>().enabled=false;
 		}
 		else{
 			musicBg.GetComponent<AudioSource>().enabled=true;
 		}
-		// The oh check makes this block run once, even if "comp" is set again later.
-		if (PlayerPrefs.GetInt("comp") == 1 && oh==0) {
+		// The levelEnded check makes this block run once, even if "comp" is set again later.
+		if (PlayerPrefs.GetInt("comp") == 1 && levelEnded==0) {
 			StopAllCoroutines();
 
 						// hscore is raised to the remaining time, not the elapsed time.
-						if (PlayerPrefs.GetFloat ("hscore") < baseTime) {
-								PlayerPrefs.SetFloat ("hscore", baseTime);
+						if (PlayerPrefs.GetFloat ("hscore") < timeLeft) {
+								PlayerPrefs.SetFloat ("hscore", timeLeft);
 						}
 						postStarData();
 						lvltxt.text="Level "+MenuPage.currentLevel.ToString()+" Completed";
-			                oh=1;
+			                levelEnded=1;
 						level.text="Level "+MenuPage.currentLevel.ToString();
 						PlayerPrefs.SetInt ("level", MenuPage.currentLevel+1);
 						PlayerPrefs.SetInt ("levelones", MenuPage.currentLevel+1);
@@ -324,11 +320,11 @@ public class NewBehaviourScript1 : MonoBehaviour {
 						
 
 				}
-		if(PlayerPrefs.GetInt("crash")==1 && oh==0)
+		if(PlayerPrefs.GetInt("crash")==1 && levelEnded==0)
 		{
 			Crash=true;
-			oh=1;
-			score.text="Your Time       "+baseTime.ToString();
+			levelEnded=1;
+			score.text="Your Time       "+timeLeft.ToString();
 			hscore.text="Best Time   "+PlayerPrefs.GetFloat("hscore").ToString();
 			PlayerPrefs.SetInt ("level", MenuPage.currentLevel+1);
 			
@@ -358,13 +354,13 @@ public class NewBehaviourScript1 : MonoBehaviour {
 	IEnumerator timerCount()
 	{
 		
-		baseTime--;
-		timer.text=string.Empty+baseTime.ToString();
+		timeLeft--;
+		timer.text=timeLeft.ToString();
 		yield return new WaitForSeconds(1);
-		// The timeout only shows the crash panel if finish or crash has not already claimed oh.
-		if(baseTime<=0 && oh==0)
+		// The timeout only shows the crash panel if finish or crash has not already set levelEnded.
+		if(timeLeft<=0 && levelEnded==0)
 		{
-			oh=1;
+			levelEnded=1;
 			crashPanel.SetActive(true);
 			mainScreenPanel.SetActive(false);
 			if (PlayerPrefs.GetInt ("snd") == 0) {
