@@ -18,12 +18,12 @@ public static class Example
 	public static void Start(int level)
 	{
 		Application.platform = RuntimePlatform.Android;
-		Register(MS_Constant.LoadindScreen, Loading);
+		Register(MS_Constant.LoadingScreen, Loading);
 		for (int i = 1; i <= 9; i++)
 			Register("Level" + i, Level);
-		Register(MS_Constant.Manu, () => { });
+		Register(MS_Constant.Menu, () => { });
 		MenuPage.currentLevel = level;
-		Host.Load(MS_Constant.LoadindScreen);
+		Host.Load(MS_Constant.LoadingScreen);
 	}
 
 	static void Register(string name, Action build)

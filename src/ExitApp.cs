@@ -31,7 +31,7 @@ public class ExitApp : MonoBehaviour {
 				exitPop.SetActive(false);
 				break;
 			case "exitMainMenuBtn":
-				Application.LoadLevel("menu page");
+				Application.LoadLevel(MS_Constant.Menu);
 			break;
 		}
 	}

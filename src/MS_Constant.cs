@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class MS_Constant {
 
-	public static string LodoScreen="LogoScreen";
+	public static string LogoScreen="LogoScreen";
 	public static string Splash="splash";
-	public static string Manu="menu page";
-	public static string LoadindScreen="LoadingScreen";
+	public static string Menu="menu page";
+	public static string LoadingScreen="LoadingScreen";
 	public static string Level1="Level1";
 	public static string Level2="Level2";
 	public static string Level3="Level3";

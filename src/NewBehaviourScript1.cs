@@ -161,7 +161,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 						// left from the paused or crash state.
 						Time.timeScale=1;
 						Debug.Log("Main Manu called>>>>>>>");
-						Application.LoadLevel(MS_Constant.Manu);
+						Application.LoadLevel(MS_Constant.Menu);
 						break;
 						
 						case "SoundOff":
@@ -186,7 +186,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 				        Debug.Log("level clicked :"+MenuPage.currentLevel);
 						PlayerPrefs.SetInt("currentLevel",MenuPage.currentLevel);
 						Debug.Log("Next button is called>>>>>>>>>");
-									Application.LoadLevel(MS_Constant.LoadindScreen);			
+									Application.LoadLevel(MS_Constant.LoadingScreen);			
 						 break;
 						
 					case "reloadBtn":
@@ -197,7 +197,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 								     PlayerPrefs.SetInt ("reload",1);
 									Time.timeScale = 1;
 									
-					               Application.LoadLevel("LoadingScreen");
+					               Application.LoadLevel(MS_Constant.LoadingScreen);
 					break;
       case "MoreGBtn":
 				Debug.Log("moregaembuttonCalled ...............");
