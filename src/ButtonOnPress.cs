@@ -15,7 +15,7 @@ public class ButtonOnPress:MonoBehaviour {
 	/// Stays "name" until the first press, so Update publishes nothing for a button that has never
 	/// been pressed.
 	/// </summary>
-	private string name = "name";
+	private string buttonName = "name";
 
 	// Use this for initialization
 	void Start () {
@@ -35,7 +35,7 @@ public class ButtonOnPress:MonoBehaviour {
 	void Update () {
 		// Button state is mirrored into PlayerPrefs every frame, so other scripts can read input
 		// through those keys; "speed" and "down" set the statics to -1 but store 1.
-		if (name == "speed") {
+		if (buttonName == "speed") {
 			if (pressed == true) {
 				speed = -1;
 				PlayerPrefs.SetInt("speedPressed",1);
@@ -47,7 +47,7 @@ public class ButtonOnPress:MonoBehaviour {
 			}
 		}
 		
-		if (name == "back") {
+		if (buttonName == "back") {
 			if (pressed2 == true) {
 				breaks = 1;
 				PlayerPrefs.SetFloat("back" , 1);
@@ -59,7 +59,7 @@ public class ButtonOnPress:MonoBehaviour {
 			}
 		}
 		
-		if (name == "up") {
+		if (buttonName == "up") {
 			if (pressed3 == true) {
 				up = 1;
 				PlayerPrefs.SetFloat("up" , 1);
@@ -71,7 +71,7 @@ public class ButtonOnPress:MonoBehaviour {
 			}
 		}
 		
-		if (name == "down") {
+		if (buttonName == "down") {
 			if (pressed4 == true) {
 				down = -1;
 				PlayerPrefs.SetFloat("down" , 1);
@@ -100,7 +100,7 @@ public class ButtonOnPress:MonoBehaviour {
 	/// </summary>
 	void OnPress(bool isPressed)
 	{
-		name = gameObject.name.ToString ();
+		buttonName = gameObject.name;
 		switch (gameObject.name) {
 			case "speed":
 				if (isPressed == true){

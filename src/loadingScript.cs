@@ -12,11 +12,11 @@ public class loadingScript : MonoBehaviour {
 
 	AsyncOperation async;
 
-	private float dh = 0;
+	private float ticks = 0;
 
 	// Use this for initialization
 	void Start () {
-		dh = 0;
+		ticks = 0;
 
 		if (Application.platform == RuntimePlatform.Android)
 		{
@@ -74,68 +74,68 @@ public class loadingScript : MonoBehaviour {
 
 	void LoadingText()
     {
-		if (dh >= 0 && dh < 1)
+		if (ticks >= 0 && ticks < 1)
         {
 			perLabel.text = "10%";
             per.mainTexture = perText[0];
-			dh = dh + 1;
+			ticks = ticks + 1;
 		}
-		else if (dh >= 1 && dh < 2)
+		else if (ticks >= 1 && ticks < 2)
         {
 			perLabel.text = "20%";
 			per.mainTexture = perText[1];
-			dh = dh + 1;
+			ticks = ticks + 1;
 		}
-		else if (dh >= 2 && dh < 3)
+		else if (ticks >= 2 && ticks < 3)
         {
 			perLabel.text = "30%";
 			per.mainTexture = perText[2];
-			dh = dh + 1;
+			ticks = ticks + 1;
 		}
-		else if (dh >= 3 && dh < 4)
+		else if (ticks >= 3 && ticks < 4)
         {
 			perLabel.text = "40%";
 			per.mainTexture = perText[3];
-			dh = dh + 1;
+			ticks = ticks + 1;
 		}
-		else if (dh >= 4 && dh < 5)
+		else if (ticks >= 4 && ticks < 5)
         {
 			perLabel.text = "50%";
 			per.mainTexture = perText[4];
-			dh = dh + 1;
+			ticks = ticks + 1;
 			// Stops the ticks, so the display stays at 50% from here on.
 			CancelInvoke();
 			StartCoroutine("timerCount2");
 		}
-		else if (dh >= 5 && dh < 6)
+		else if (ticks >= 5 && ticks < 6)
         {
 			perLabel.text = "60%";
 			per.mainTexture = perText[5];
-			dh = dh + 1;
+			ticks = ticks + 1;
 		}
-		else if (dh >= 6 && dh < 7)
+		else if (ticks >= 6 && ticks < 7)
         {
 			perLabel.text = "70%";
 			per.mainTexture = perText[6];
-			dh = dh + 1;
+			ticks = ticks + 1;
 		}
-		else if (dh >= 7 && dh < 8)
+		else if (ticks >= 7 && ticks < 8)
         {
 			perLabel.text = "80%";
 			per.mainTexture = perText[7];
-			dh = dh + 1;
+			ticks = ticks + 1;
 		}
-		else if (dh >= 8 && dh < 9)
+		else if (ticks >= 8 && ticks < 9)
         {
 			perLabel.text = "90%";
 			per.mainTexture = perText[8];
-			dh = dh + 1;
+			ticks = ticks + 1;
 		}
-		else if (dh >= 9 && dh < 10)
+		else if (ticks >= 9 && ticks < 10)
         {
 			perLabel.text = "100%";
 			per.mainTexture = perText[9];
-			dh = dh + 1;
+			ticks = ticks + 1;
 		}
     }
 
