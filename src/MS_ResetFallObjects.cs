@@ -17,7 +17,7 @@ public class MS_ResetFallObjects : MonoBehaviour {
 	{
 		if(_other.gameObject.tag=="Player")
 		{
-			car.transform.localPosition=new Vector3(lastPoint.transform.localPosition.x,lastPoint.transform.localPosition.y,lastPoint.transform.localPosition.z);
+			car.transform.localPosition=lastPoint.transform.localPosition;
 			// Fixed upright orientation applied after the move.
 			car.transform.localEulerAngles=new Vector3(0.000000099912f,-0.0000005835709f,4.28019571f);
 			Debug.Log("CollisionDetect"+_other.transform.localPosition);

@@ -112,7 +112,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 	void ResetCar()
 	{
 		Debug.Log ("ResetCar is called...... ");
-		car.transform.localPosition=new Vector3(lastPoint.transform.localPosition.x,lastPoint.transform.localPosition.y,lastPoint.transform.localPosition.z);
+		car.transform.localPosition=lastPoint.transform.localPosition;
 	}
 
 	void OnButtonClk (GameObject obj)
